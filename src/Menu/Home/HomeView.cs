@@ -139,7 +139,7 @@ namespace Brarorix.Concept.Menu.Home
 
         public void PackagesClick()
         {
-            iiapView.Open(IAPManager.IAPViewTab.Packages);
+            iiapView.Open(Global.IAPManager.IAPViewTab.Packages);
         }
 
         public void TrophiesClick()

@@ -1,0 +1,7 @@
+namespace Brarorix.Concept.Common.BaseUIClasses
+{
+    public interface IUIController
+    {
+        void OnOpen();
+    }
+}

@@ -1,0 +1,7 @@
+namespace Brarorix.Concept.Common.BaseUIClasses
+{
+    public enum ViewType
+    {
+        Content
+    }
+}

@@ -1,0 +1,7 @@
+namespace Brarorix.Concept.Common
+{
+    public enum EventContextType
+    {
+        Scene
+    }
+}

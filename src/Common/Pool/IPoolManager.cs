@@ -1,0 +1,11 @@
+using UnityEngine;
+
+namespace Brarorix.Concept.Common.Pool
+{
+    public interface IPoolManager
+    {
+        T GetFromPool<T>(T prefab) where T : Component;
+
+        void ReturnToPool(Component item);
+    }
+}

@@ -1,0 +1,8 @@
+namespace Brarorix.Concept.Global.Ads
+{
+    public enum AdsResult
+    {
+        Finished,
+        Skipped
+    }
+}

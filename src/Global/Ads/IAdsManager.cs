@@ -1,0 +1,11 @@
+using System;
+
+namespace Brarorix.Concept.Global.Ads
+{
+    public interface IAdsManager
+    {
+        bool IsRewardReady();
+
+        void RunRewardAds(Action<AdsResult> onFinished);
+    }
+}

@@ -1,0 +1,7 @@
+namespace Brarorix.Concept.Global.DailyTasks
+{
+    public interface IDailyTasksManager
+    {
+        void VideoWatched();
+    }
+}

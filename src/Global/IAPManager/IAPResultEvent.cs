@@ -1,0 +1,10 @@
+using System.Collections.Generic;
+
+namespace Brarorix.Concept.Global.IAPManager
+{
+    public class IAPResultEvent
+    {
+        public bool Success;
+        public List<IAPReward> RewardList;
+    }
+}

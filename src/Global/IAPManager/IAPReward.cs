@@ -1,0 +1,10 @@
+using Brarorix.Concept.Global.Goods;
+
+namespace Brarorix.Concept.Global.IAPManager
+{
+    public class IAPReward
+    {
+        public GoodsType RewardType;
+        public int RewardCountOrId;
+    }
+}

@@ -1,0 +1,9 @@
+using Brarorix.Concept.Global.Goods;
+
+namespace Brarorix.Concept.Global.Items
+{
+    public interface IItemManager
+    {
+        ItemConfig GetItemConfig(GoodsType goodsType);
+    }
+}

@@ -1,0 +1,10 @@
+using Brarorix.Concept.Global.Goods;
+
+namespace Brarorix.Concept.Global.Items
+{
+    public class ItemConfig
+    {
+        public GoodsType ItemType;
+        public ItemUsageType ItemUsageType;
+    }
+}

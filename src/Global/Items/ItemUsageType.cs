@@ -1,0 +1,8 @@
+namespace Brarorix.Concept.Global.Items
+{
+    public enum ItemUsageType
+    {
+        UseInMenu,
+        UseInGame
+    }
+}

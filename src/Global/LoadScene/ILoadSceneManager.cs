@@ -1,0 +1,6 @@
+namespace Brarorix.Concept.Global.LoadScene
+{
+    public interface ILoadSceneManager
+    {
+    }
+}

@@ -1,0 +1,13 @@
+namespace Brarorix.Concept.Global.Preference
+{
+    public interface IPreferenceManager
+    {
+        int GetInt(string key, int defaultValue);
+
+        void SetInt(string key, int value);
+
+        string GetString(string key, string defaultValue);
+
+        void SetString(string key, string value);
+    }
+}

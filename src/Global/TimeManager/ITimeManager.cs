@@ -1,0 +1,9 @@
+using System;
+
+namespace Brarorix.Concept.Global.TimeManager
+{
+    public interface ITimeManager
+    {
+        DateTime GetCurrentDateTime();
+    }
+}

@@ -1,0 +1,7 @@
+namespace Brarorix.Concept.Menu.DailyReward
+{
+    public interface IDailyRewardView
+    {
+        void Open();
+    }
+}

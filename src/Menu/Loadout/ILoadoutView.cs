@@ -1,0 +1,7 @@
+namespace Brarorix.Concept.Menu.Loadout
+{
+    public interface ILoadoutView
+    {
+        void Open();
+    }
+}

@@ -1,0 +1,7 @@
+namespace Brarorix.Concept.Menu.Options
+{
+    public interface IOptionsView
+    {
+        void Open();
+    }
+}
