@@ -67,18 +67,17 @@ namespace Brarorix.Concept.Example
                 Type type = component.GetType();
                 foreach (MethodInfo method in type.GetMethods().Where(m => m.Name == words[1]))
                 {
-                    ParameterInfo[] parameters = method.GetParameters();
-                    ParameterInfo[] wordParameters = parameters.Where(p => p.ParameterType != typeof(PointerEventData)).ToArray();
-                    if (args.Length > wordParameters.Length || wordParameters.Skip(args.Length).Any(p => !p.IsOptional))
-                        continue;
                     MethodInfo called = method.IsGenericMethodDefinition
                         ? method.MakeGenericMethod(method.GetGenericArguments().Select(t => typeof(int)).ToArray())
                         : method;
-                    object[] values = parameters.Select(p => p.ParameterType == typeof(PointerEventData)
+                    ParameterInfo[] wordParameters = called.GetParameters()
+                        .Where(p => p.ParameterType != typeof(PointerEventData)).ToArray();
+                    if (args.Length > wordParameters.Length || wordParameters.Skip(args.Length).Any(p => !p.IsOptional))
+                        continue;
+                    int next = 0;
+                    object[] values = called.GetParameters().Select(p => p.ParameterType == typeof(PointerEventData)
                         ? new PointerEventData()
-                        : Array.IndexOf(wordParameters, p) < args.Length
-                            ? Convert(args[Array.IndexOf(wordParameters, p)], called.GetParameters()[p.Position].ParameterType)
-                            : p.DefaultValue).ToArray();
+                        : next < args.Length ? Convert(args[next++], p.ParameterType) : p.DefaultValue).ToArray();
                     Print(called.Invoke(component, values), called.ReturnType == typeof(void));
                     return;
                 }
