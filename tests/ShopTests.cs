@@ -106,6 +106,9 @@ namespace Brarorix.Concept.Tests
 
             Click("CreditsAds");
             Assert.Equal(1000, goods.Money);
+            IAPItem adsItem = scene.Context.Get<IAPView>().CreditsAds;
+            Assert.False(adsItem.ActiveBackgroundPanel.activeSelf);
+            Assert.Matches(@"^00:00:0\d$", adsItem.TimerComponent.text);
 
             scene.Context.Get<IIAPManager>().SetLastAdsTime(DateTime.Now.AddSeconds(-11));
             controller.GemsButtonClicked();
