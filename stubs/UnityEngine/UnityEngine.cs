@@ -300,7 +300,7 @@ namespace UnityEngine
     /// <summary>
     /// Calls the static methods of the stand-in class that carries the Java class's full name.
     /// </summary>
-    public class AndroidJavaClass
+    public class AndroidJavaClass : IDisposable
     {
         private readonly Type javaClass;
 
@@ -317,6 +317,13 @@ namespace UnityEngine
         public T CallStatic<T>(string methodName, params object[] args)
         {
             return (T)javaClass.GetMethod(methodName).Invoke(null, args);
+        }
+
+        /// <summary>
+        /// Releases the class's handle; the stand-in holds none.
+        /// </summary>
+        public void Dispose()
+        {
         }
     }
 }
