@@ -10,7 +10,7 @@ namespace Brarorix.Concept.Common.BaseUIClasses
         public virtual void Open()
         {
             gameObject.SetActive(true);
-            IUIController controller = GetCurrrentController();
+            IUIController controller = GetCurrentController();
             if (controller != null)
                 controller.OnOpen();
         }
@@ -20,7 +20,7 @@ namespace Brarorix.Concept.Common.BaseUIClasses
             gameObject.SetActive(false);
         }
 
-        public abstract IUIController GetCurrrentController();
+        public abstract IUIController GetCurrentController();
 
         public abstract ViewType GetViewType();
     }

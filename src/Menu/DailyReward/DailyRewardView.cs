@@ -7,7 +7,7 @@ namespace Brarorix.Concept.Menu.DailyReward
     /// </summary>
     public class DailyRewardView : BaseView, IDailyRewardView
     {
-        public override IUIController GetCurrrentController()
+        public override IUIController GetCurrentController()
         {
             return null;
         }

@@ -27,7 +27,7 @@ namespace Brarorix.Concept.Menu.IAP
 
         private readonly List<IAPItem> items = new List<IAPItem>();
 
-        public override IUIController GetCurrrentController()
+        public override IUIController GetCurrentController()
         {
             return controller;
         }

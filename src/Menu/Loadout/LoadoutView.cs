@@ -7,7 +7,7 @@ namespace Brarorix.Concept.Menu.Loadout
     /// </summary>
     public class LoadoutView : BaseView, ILoadoutView
     {
-        public override IUIController GetCurrrentController()
+        public override IUIController GetCurrentController()
         {
             return null;
         }

@@ -7,7 +7,7 @@ namespace Brarorix.Concept.Menu.Options
     /// </summary>
     public class OptionsView : BaseView, IOptionsView
     {
-        public override IUIController GetCurrrentController()
+        public override IUIController GetCurrentController()
         {
             return null;
         }

@@ -13,7 +13,7 @@ namespace Brarorix.Concept.Menu.Reward
     {
         public Text RewardsText;
 
-        public override IUIController GetCurrrentController()
+        public override IUIController GetCurrentController()
         {
             return null;
         }
