@@ -181,8 +181,7 @@ namespace Brarorix.Concept.Menu.Home
         {
             for (int i = 0; i < pinItems.Count; i++)
             {
-                NewsPinItem newsPinItem = pinItems[i];
-                poolManager.ReturnToPool(newsPinItem);
+                poolManager.ReturnToPool(pinItems[i]);
             }
             pinItems.Clear();
             lastSelectedPinIndex = -1;
